@@ -1,0 +1,37 @@
+namespace CDTOPOGRAFIA_MGD
+{
+    public enum RECORD_TAF
+    {
+        TT_NOME = 26133,
+        TT_PF_NUMERO = 26134,
+        TT_FOGLIO = 26135,
+        TT_ALLEGATO = 26136,
+        TT_PARTICELLA = 26137,
+        TT_COMUNE = 26138,
+        TT_DESC_PLAN = 26139,
+        TT_NORD = 26140,
+        TT_EST = 26141,
+        TT_QUOTA = 26142,
+        TT_ATTEND = 26143,
+        TT_ATTEND_Z = 26144,
+        TT_DESC_ALT = 26145,
+        TT_CAUSA_AGG = 26146,
+        TT_DATA_AGG = 26147,
+        TT_PF_ORIG_NUM = 26148,
+        TT_PF_ORIG_FOGLIO = 26149,
+        TT_PF_ORIG_ALLEGATO = 26150,
+        TT_PROVINCIA_GPS = 26278,
+        TT_X_GEO_GPS = 26279,
+        TT_Y_GEO_GPS = 26280,
+        TT_Z_GEO_GPS = 26281,
+        TT_GENERA_LETT_GPS = 26284,
+        TT_LON_GPS = 26289,
+        TT_LAT_GPS = 26290,
+        TT_ELEV_GPS = 26291,
+        TT_HA_GPS = 26293,
+        TT_CODICE = 26294,
+        TT_DESCRIZIONE = 26295,
+        TT_GDOP = 26296,
+        TT_RMS = 26297,
+    }
+}

@@ -1,0 +1,7 @@
+namespace CDTOPOGRAFIA_MGD
+{
+    public enum RILIEVI
+    {
+        GRUPPO_RILIEVI = 26275,
+    }
+}

@@ -1,0 +1,15 @@
+namespace CDTOPOGRAFIA_MGD
+{
+    public enum STRUMENTO
+    {
+        STR_NOME_STRUMENTO = 26020,
+        STR_ERR_AZIMUTH = 26021,
+        STR_ERR_AZIMUTH2 = 26022,
+        STR_ERR_ZENITH = 26023,
+        STR_ERR_ZENITH2 = 26024,
+        STR_ERR_DISTANZA = 26025,
+        STR_ERR_DISTANZA2 = 26026,
+        STR_ERR_STADIA = 26027,
+        STR_K = 26035,
+    }
+}

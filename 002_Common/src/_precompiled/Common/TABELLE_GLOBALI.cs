@@ -1,0 +1,11 @@
+namespace CDTOPOGRAFIA_MGD
+{
+    public enum TABELLE_GLOBALI
+    {
+        GRUPPO_RECORD_CODICI = 26096,
+        GRUPPO_RECORD_TAF = 26132,
+        PATH_TAF = 26153,
+        GRUPPO_RECORD_GPS = 26277,
+        GRUPPO_RECORD_GPS_LATLON = 26288,
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace std
+{
+    [NativeCppClass]
+    [StructLayout(LayoutKind.Sequential, Size = 24)]
+    internal struct bad_alloc
+    {
+    }
+}
