@@ -17,6 +17,12 @@ namespace PCFormat_Management
     {
         private unsafe PCFormat_Manager* _e57;
 
+        public unsafe E57ManagerMgd()
+        {
+            _e57 = (PCFormat_Manager*)Module1.malloc(sizeof(PCFormat_Manager));
+            Module1.ctor_PCFormat_Manager(_e57, "E57Manager.exe");
+        }
+
              #region IDisposable Members
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

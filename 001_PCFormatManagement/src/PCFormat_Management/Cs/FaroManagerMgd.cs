@@ -15,6 +15,12 @@ namespace PCFormat_Management
     {
         private unsafe PCFormat_Manager* _faro;
 
+        public unsafe FaroManagerMgd()
+        {
+            _faro = (PCFormat_Manager*)Module1.malloc(sizeof(PCFormat_Manager));
+            Module1.ctor_PCFormat_Manager(_faro, "FaroManager.exe");
+        }
+
         private unsafe void ___dtor()
         {
             PCFormat_Manager* pcformat_manager;

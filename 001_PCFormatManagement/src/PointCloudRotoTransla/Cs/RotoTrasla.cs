@@ -51,6 +51,7 @@ namespace PointCloudRotoTransla
                     double weighted_original_z = 0;
 
                     double weight;
+                    double sum_weight = 0;
 
                     int k;
 
@@ -58,6 +59,7 @@ namespace PointCloudRotoTransla
                     {
                         JoinPtData temp = (JoinPtData)ptlist[k];
                         weight = temp._weight;
+                        sum_weight += weight;
 
                         // dalle quote totali di da e orig
 
@@ -65,8 +67,8 @@ namespace PointCloudRotoTransla
                         weighted_z += (temp._dez * weight);
                     }
 
-                    weighted_z /= ptlist.Count;
-                    weighted_z = weighted_z - (weighted_original_z / ptlist.Count);
+                    weighted_z /= sum_weight;
+                    weighted_z = weighted_z - (weighted_original_z / sum_weight);
 
                 }
              
