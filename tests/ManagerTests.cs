@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Text;
+using System.Threading;
 using PCFormat_Management;
 using PointCloudLoaderThread;
 using Xunit;
@@ -46,6 +48,22 @@ public class ManagerTests : IDisposable
             var none = new List<PCDataFormatMgd>();
             Assert.Equal(0, e57.GetGeneralData2("GetGeneralData2", empty, none));
             Assert.Empty(none);
+
+            // a folder whose scan list is larger than the pipe buffer
+            string many = Path.Combine(dir, "many");
+            Directory.CreateDirectory(many);
+            var text = new StringBuilder();
+            for (int i = 0; i < 2000; i++)
+                text.Append("Scan" + i + ";Focus3D;2020-01-01;1;1\n0 0 0 10\n");
+            File.WriteAllText(Path.Combine(many, "many scans.txt"), text.ToString());
+            var all = new List<PCDataFormatMgd>();
+            int status = 0;
+            var run = new Thread(() => status = e57.GetGeneralData2("GetGeneralData2", many, all)) { IsBackground = true };
+            run.Start();
+            Assert.True(run.Join(60000), "GetGeneralData2 hangs on a long scan list");
+            Assert.Equal(1, status);
+            Assert.Equal(2000, all.Count);
+            Assert.Equal(1999, all[1999]._scanIndex);
         }
     }
 

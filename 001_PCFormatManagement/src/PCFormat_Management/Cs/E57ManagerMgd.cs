@@ -136,9 +136,9 @@ namespace PCFormat_Management
 
 
                 Process process = Process.Start(start_info);
+                string rets = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
                 ret_status = process.ExitCode;
-                string rets = process.StandardOutput.ReadToEnd();
 
                 // PARSING QUI
 
@@ -225,9 +225,9 @@ namespace PCFormat_Management
 
 
                     Process process = Process.Start(start_info);
+                    string rets = process.StandardOutput.ReadToEnd();
                     process.WaitForExit();
                     ret_status = process.ExitCode;
-                    string rets = process.StandardOutput.ReadToEnd();
 
                     // PARSING QUI
 
@@ -410,9 +410,9 @@ namespace PCFormat_Management
             {
 
                 Process process = Process.Start(start_info);
+                string rets = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
                 ret_status = process.ExitCode;
-                string rets = process.StandardOutput.ReadToEnd();
 
             }
             catch (Exception e) // qui mostriamo eccezioni se necessario / altrimenti in tutti gli altri metodi

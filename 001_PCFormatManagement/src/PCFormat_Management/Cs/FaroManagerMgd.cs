@@ -106,9 +106,9 @@ namespace PCFormat_Management
                 {
 
                     Process process = Process.Start(start_info);
+                    string rets = process.StandardOutput.ReadToEnd();
                     process.WaitForExit();
                     ret_status = process.ExitCode;
-                    string rets = process.StandardOutput.ReadToEnd();
 
                     // PARSING QUI
 
@@ -214,9 +214,9 @@ namespace PCFormat_Management
 
 
                 Process process = Process.Start(start_info);
+                string rets = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
                 ret_status = process.ExitCode;
-                string rets = process.StandardOutput.ReadToEnd();
 
                 // PARSING QUI
 
@@ -294,9 +294,9 @@ namespace PCFormat_Management
             try
             {
                     Process process = Process.Start(start_info);
+                    string rets = process.StandardOutput.ReadToEnd();
                     process.WaitForExit();
                     ret_status = process.ExitCode;
-                    string rets = process.StandardOutput.ReadToEnd();
 
                     // PARSING QUI
 
