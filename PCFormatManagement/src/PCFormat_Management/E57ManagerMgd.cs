@@ -48,14 +48,11 @@ namespace PCFormat_Management
         private unsafe void ___dtor()
         { 
 
-            PCFormat_Manager* pcformat_manager;
-      
-            pcformat_manager = _e57; 
-            if (pcformat_manager != null)
+            if (_e57 != null)
             {
 
-                Module1.dtor_PCFormat_Manager(pcformat_manager);
-                Module1.delete(pcformat_manager, sizeof(PCFormat_Manager)); // sizeof
+                Module1.dtor_PCFormat_Manager(_e57);
+                Module1.delete(_e57, sizeof(PCFormat_Manager)); // sizeof
             _e57 = null; 
             }
          
@@ -115,7 +112,7 @@ namespace PCFormat_Management
             bin_path = new string(cpath);
             bin_path = System.IO.Path.GetDirectoryName(bin_path);
             bin_path = bin_path + "\\" + binary_name;
-            Module1.delete((void*)cpath, 2);
+            Module1.delete(cpath, 2);
 
 
             string st1 = " \"";
@@ -334,20 +331,17 @@ namespace PCFormat_Management
         }// GetGeneralData2
 
 
+       /// <summary>
+       /// Converte in intensity Image la nuvola di punti
+       /// </summary>
+       /// <param name="source_filepath">NomeFile</param>
+       /// <param name="destpath">DEstPath</param>
+       /// <param name="scanNum">numbero scans interne nel file</param>
+       /// <param name="applymask">bool apply color buffer mask</param>
        public virtual unsafe int GetImage(string source_filepath, string fileName, string destpath, // in
            int scanNum, int applymask, // in
                double[] rowCol) // in out
        {
-
-
-            /// <summary>
-            /// Converte in intensity Image la nuvola di punti
-            /// </summary>
-            
-           /// <param name="source_filepath">NomeFile</param>
-           /// <param name="destpath">DEstPath</param>
-           /// <param name="scanNum">numbero scans interne nel file</param>
-           /// <param name="applymask">bool apply color buffer mask</param>
            string functionName = "GetBmpImage";
 
         int ret_status = 0; // return value : status
@@ -365,7 +359,7 @@ namespace PCFormat_Management
             bin_path = System.IO.Path.GetDirectoryName(bin_path);
             string st0 = "\\";
             bin_path = bin_path + st0 + binary_name;
-            Module1.delete((void*)cpath, 2);
+            Module1.delete(cpath, 2);
 
 
 

@@ -23,13 +23,10 @@ namespace PCFormat_Management
 
         private unsafe void ___dtor()
         {
-            PCFormat_Manager* pcformat_manager;
-
-            pcformat_manager = _faro;
-            if (pcformat_manager != null)
+            if (_faro != null)
             {
-                Module1.dtor_PCFormat_Manager(pcformat_manager);
-                Module1.delete(pcformat_manager, sizeof(PCFormat_Manager)); // sizeof
+                Module1.dtor_PCFormat_Manager(_faro);
+                Module1.delete(_faro, sizeof(PCFormat_Manager)); // sizeof
                 _faro = null;
             }
             GC.KeepAlive(this);
@@ -271,7 +268,7 @@ namespace PCFormat_Management
             bin_path = System.IO.Path.GetDirectoryName(bin_path);
             string st0="\\";
             bin_path = bin_path + st0 + binary_name;
-            Module1.delete((void*)cpath, 2);
+            Module1.delete(cpath, 2);
 
 
             string s_exec;
@@ -283,7 +280,7 @@ namespace PCFormat_Management
             s_exec = "ReadSinglePoint";
             s_exec = s_exec + st1 + EscapeArgument(full_filepath) + st2;
 
-            s_exec = s_exec + sp + scanNum.ToString() + sp + (withrototrans).ToString() + sp + pt_posx.ToString() + sp + pt_posy.ToString() +sp+ scanLoadColor.ToString() + sp + scanReflectionModeNum.ToString();
+            s_exec = s_exec + sp + scanNum.ToString() + sp + withrototrans.ToString() + sp + pt_posx.ToString() + sp + pt_posy.ToString() +sp+ scanLoadColor.ToString() + sp + scanReflectionModeNum.ToString();
 
             ProcessStartInfo start_info = new ProcessStartInfo(bin_path);
             start_info.Arguments = s_exec;

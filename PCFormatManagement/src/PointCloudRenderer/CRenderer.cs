@@ -67,8 +67,7 @@ namespace PointCloudRenderer
 
             if (m_pRenderer != null)
             {
-                if (m_pRenderer != null)
-                    m_pRenderer.Dispose();
+                m_pRenderer.Dispose();
                 m_pRenderer = null;
             }
 
