@@ -115,11 +115,11 @@ namespace PCFormat_Management
             Module1.delete(cpath, 2);
 
 
-            string st1 = " \"";
-            string st2 = "\"";
+            string open_quote = " \"";
+            string close_quote = "\"";
             string sp = " ";
             
-            string s_exec = functionName + st1 + EscapeArgument(source_filepath) + st2+sp+scanNum.ToString();
+            string s_exec = functionName + open_quote + EscapeArgument(source_filepath) + close_quote+sp+scanNum.ToString();
 
  
 
@@ -198,16 +198,16 @@ namespace PCFormat_Management
                 Module1.getBinPath(_e57, cpath);
                 bin_path = new string(cpath);
                 bin_path = System.IO.Path.GetDirectoryName(bin_path);
-                string st0 = "\\";
-                bin_path = bin_path + st0 + binary_name;
+                string backslash = "\\";
+                bin_path = bin_path + backslash + binary_name;
                 Module1.delete(cpath, 2);
 
 
-                string st1 = " \"";
-                string st2 = "\"";
+                string open_quote = " \"";
+                string close_quote = "\"";
                 string sp = " ";
 
-                string s_exec = functionName + st1 + EscapeArgument(source_filepath) + st2;
+                string s_exec = functionName + open_quote + EscapeArgument(source_filepath) + close_quote;
 
 
 
@@ -357,39 +357,39 @@ namespace PCFormat_Management
             Module1.getBinPath(_e57, cpath);
             bin_path = new string(cpath);
             bin_path = System.IO.Path.GetDirectoryName(bin_path);
-            string st0 = "\\";
-            bin_path = bin_path + st0 + binary_name;
+            string backslash = "\\";
+            bin_path = bin_path + backslash + binary_name;
             Module1.delete(cpath, 2);
 
 
 
-            string st1 = " \"";
-            string st2 = "\"";
+            string open_quote = " \"";
+            string close_quote = "\"";
             string sp = " ";
             
             string s_exec;
 
-            if (source_filepath.EndsWith(st0))
+            if (source_filepath.EndsWith(backslash))
             {
-                s_exec = functionName + st1 + EscapeArgument(source_filepath.Substring(0, source_filepath.Length - 1)) + st2;
+                s_exec = functionName + open_quote + EscapeArgument(source_filepath.Substring(0, source_filepath.Length - 1)) + close_quote;
             }
             else
             {
-                s_exec = functionName + st1 + EscapeArgument(source_filepath) + st2;
+                s_exec = functionName + open_quote + EscapeArgument(source_filepath) + close_quote;
             }
 
             // dest path
-            if (destpath.EndsWith(st0))
+            if (destpath.EndsWith(backslash))
             {
-                s_exec = s_exec + st1 + EscapeArgument(destpath.Substring(0, destpath.Length - 1)) + st2;
+                s_exec = s_exec + open_quote + EscapeArgument(destpath.Substring(0, destpath.Length - 1)) + close_quote;
             }
             else
             {
-                s_exec = s_exec + st1 + EscapeArgument(destpath) + st2;
+                s_exec = s_exec + open_quote + EscapeArgument(destpath) + close_quote;
             }
 
 
-            s_exec = s_exec + st1 + EscapeArgument(fileName) + st2;
+            s_exec = s_exec + open_quote + EscapeArgument(fileName) + close_quote;
 
             s_exec = s_exec + sp + scanNum.ToString();
             s_exec = s_exec + sp + applymask.ToString();
